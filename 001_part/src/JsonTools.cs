@@ -13,9 +13,8 @@ public class JsonTools
 	public static string getString (string key)
 	{
 	
-		// Calling this iterator without running it as a coroutine does not load anything, so json
-		// has to be filled elsewhere first.
-		getJson ();
+		// Runs the iterator to its end, so json holds the file's text.
+		for (IEnumerator load = getJson (); load.MoveNext ();) { }
 		if (json != null) {
 			var dict = (IDictionary)Json.Deserialize (json);
 			// A missing key gives an exception or null depending on the dictionary type; a
