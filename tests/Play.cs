@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +16,9 @@ static class Play
 
 	public static string Scene (string[] args, params string[] commands)
 	{
+		// Each test plays as a fresh start would: no handlers left from an earlier scene.
+		foreach (string name in new [] { "GameStart", "GameOver" })
+			typeof (GameEventManager).GetField (name, BindingFlags.Static | BindingFlags.NonPublic).SetValue (null, null);
 		return Printed (() => Scenes.Load (args), commands);
 	}
 
