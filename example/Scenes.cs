@@ -50,7 +50,7 @@ public static class Scenes
 				Engine.Frame ();
 			break;
 		case "tap":
-			Input.mousePosition = new Vector3 (float.Parse (words [1]), Screen.height / 2, 0);
+			Input.mousePosition = new Vector3 (float.Parse (words [1]), 0, 0);
 			Input.down.Add (KeyCode.Mouse0);
 			Input.held.Add (KeyCode.Mouse0);
 			break;
@@ -128,11 +128,11 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Prefab (string name, string colourKey)
+	static GameObject Prefab (string name, string colourKey, bool trigger = false)
 	{
 		GameObject go = Engine.Prefab (new GameObject (name));
 		go.AddComponent<Renderer> ();
-		go.AddComponent<Collider> ().isTrigger = true;
+		go.AddComponent<Collider> ().isTrigger = trigger;
 		go.AddComponent<ColorTool> ().key = colourKey;
 		return go;
 	}
@@ -151,8 +151,8 @@ public static class Scenes
 		render.cube_prefab = Prefab ("cube", "wall");
 		render.plane_prefab = Prefab ("plane", "floor");
 		render.planeTop_prefab = Prefab ("planeTop", "top");
-		render.finish_prefab = Prefab ("Finish", "exit");
-		render.bonus_prefab = Prefab ("bonus", "bonus");
+		render.finish_prefab = Prefab ("Finish", "exit", true);
+		render.bonus_prefab = Prefab ("bonus", "bonus", true);
 		render.bonus_prefab.AddComponent<BonusRotationScript> ();
 
 		GameObject player = new GameObject ("Player");

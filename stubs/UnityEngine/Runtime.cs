@@ -33,7 +33,6 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 480;
-		public static int height = 800;
 	}
 
 	public static class Time
