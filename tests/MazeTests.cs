@@ -124,10 +124,14 @@ public class MazeTests
 	}
 
 	[Fact]
-	public void BonusTumbles ()
+	public void BonusTumblesUpTo2DegreesAnAxisAFrame ()
 	{
-		Play.Scene ("maze", "frames 10");
-		Vector3 angles = GameObject.Find ("bonus(Clone)").transform.eulerAngles;
-		Assert.True (angles.x > 0 && angles.y > 0 && angles.z > 0 && angles.x <= 20);
+		Play.Scene ("maze");
+		Transform bonus = GameObject.Find ("bonus(Clone)").transform;
+		Vector3 before = bonus.eulerAngles;
+		Play.Run ("frames 1");
+		Vector3 turn = bonus.eulerAngles - before;
+		Assert.True (turn.x + turn.y + turn.z > 0);
+		Assert.All (new [] { turn.x, turn.y, turn.z }, angle => Assert.InRange (angle, 0, 2.001f));
 	}
 }
