@@ -14,7 +14,7 @@ public class CubeTests
 		Cube cube = Play.Find<Cube> ("ragdoll");
 		Assert.True (body.velocity.y < 0);
 
-		Play.Run ("send Start OnClick", "tap 400", "frames 1");
+		Play.Run ("send Start OnClick", "tap 400", "frames 2");
 		Assert.Equal (2, body.velocity.x);
 		int highest = 0;
 		for (int i = 0; i < 100; i++) {
@@ -24,9 +24,9 @@ public class CubeTests
 		Assert.True (body.velocity.y < 0);
 		Assert.Equal (highest, cube.scores);
 
-		Play.Run ("tap 100", "frames 1", "send ragdoll OnCollisionEnter Wall");
+		Play.Run ("tap 100", "frames 2", "send ragdoll OnCollisionEnter Wall");
 		Assert.Equal (-2, body.velocity.x);
-		Play.Run ("send ragdoll OnCollisionEnter SmallObstacle(Clone)", "tap 400", "frames 1");
+		Play.Run ("send ragdoll OnCollisionEnter SmallObstacle(Clone)", "tap 400", "frames 2");
 		Assert.Equal (-2, body.velocity.x);
 	}
 
@@ -67,6 +67,9 @@ public class CubeTests
 		Play.Run ("frames 10");
 		Assert.NotEqual (spot.x, obstacle.localPosition.x);
 		Assert.Equal (spot.y, obstacle.localPosition.y);
+		// The drift turns back every 5 units.
+		Play.Run ("frames 1200");
+		Assert.InRange (obstacle.localPosition.x, spot.x - 5.02f, spot.x + 5.02f);
 	}
 
 	[Fact]

@@ -11,6 +11,7 @@ public class Cube : MonoBehaviour
 	public int scores;
 	public int best_scores;
 	bool isGamePlayed;
+	bool tapped;
 
 	private Vector3 pos = new Vector3 (0, 1, 0);
 	private Rigidbody myRigidbody;
@@ -62,6 +63,10 @@ public class Cube : MonoBehaviour
 		// at y = 3.7 the score is 15.
 		if (scores < (int)transform.localPosition.y + 12)
 			scores = (int)transform.localPosition.y + 12;
+
+		// A tap is caught here, every frame, and used at the next physics step.
+		if (Input.GetKeyDown (KeyCode.Mouse0))
+			tapped = true;
 	}
 
 	void FixedUpdate ()
@@ -70,7 +75,8 @@ public class Cube : MonoBehaviour
 			return;
 		}
 
-		if (Input.GetKeyDown (KeyCode.Mouse0)) {
+		if (tapped) {
+			tapped = false;
 			Vector3 velocityForJump = jumpVelocity;
 			// Tapping the left half of the screen mirrors the horizontal jump component.
 			velocityForJump.x *= Input.mousePosition.x < Screen.width / 2 ? -1 : 1;

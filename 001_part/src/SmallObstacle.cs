@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// An obstacle placed at a random spot that starts spinning once the score passes 50 and drifting
-/// sideways once it passes 100.
+/// An obstacle placed at a random spot that starts spinning once the score reaches 50 and drifting
+/// sideways, 5 units each way, once it reaches 100.
 /// </summary>
 public class SmallObstacle : MonoBehaviour
 {
@@ -29,20 +29,18 @@ public class SmallObstacle : MonoBehaviour
 
 	void Update ()
 	{
-		// Only the outer threshold takes effect, since the inner equality test cannot hold when
-		// scores is above 50.
-		if (CubeScript.scores > 50) {
+		if (CubeScript.scores >= 50) {
 			if (CubeScript.scores == 50) {
 				rotation = Random.Range (min_rotation, max_rotation);
 			}
 			transform.Rotate (0, 0, rotation);
 		}
 
-		if (CubeScript.scores > 100) {
+		if (CubeScript.scores >= 100) {
 			if (CubeScript.scores == 100) {
-				direction = Random.Range (0, 1) == 0 ? 1 : -1;
+				direction = Random.Range (0, 2) == 0 ? 1 : -1;
 			}
-			if (translation == 5f) {
+			if (Mathf.Abs (translation) >= 5f) {
 				translation = 0f;
 				direction *= -1;
 			}

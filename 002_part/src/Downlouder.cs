@@ -14,6 +14,11 @@ public class Downlouder : MonoBehaviour
         WWW www = new WWW(fileURL);
         // Waits for the download to finish before bytes is read.
         yield return www;
+        if (www.error != null)
+        {
+            err = www.error;
+            yield break;
+        }
         byte[] bytes = www.bytes;
         File.WriteAllBytes(Application.persistentDataPath + "/data/" + filename, bytes);
         Debug.Log("succses: " + filename);
