@@ -19,7 +19,6 @@ public class ColorTool : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		JsonTools json_reader = new JsonTools ();
 		string st = JsonTools.getStringColor (key);
 
 		if (st != null) {
@@ -46,8 +45,7 @@ public class ColorTool : MonoBehaviour
 	private static byte getIntColor (string st, int color)
 	{
 		string hex = st.Substring (color * 2, 2);
-		int int_value = int.Parse (hex, NumberStyles.HexNumber);
-		return (byte)int_value;
+		return (byte)int.Parse (hex, NumberStyles.HexNumber);
 	}
 
 	public static Color getColor (string key)
@@ -58,8 +56,7 @@ public class ColorTool : MonoBehaviour
 			byte green = getIntColor (st, green_color);
 			byte blue = getIntColor (st, blue_color);
 			
-			Color result = new Color32 (red, green, blue, 255);
-			return result;
+			return new Color32 (red, green, blue, 255);
 		} else {
 			// Black is used only when the lookup returns null.
 			return new Color32 (0, 0, 0, 255);

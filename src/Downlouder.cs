@@ -7,11 +7,10 @@ public class Downlouder : MonoBehaviour
 	public string path=string.Empty;
 	public object err;
 	public fileToDownloud[] mas;
-    public virtual IEnumerator SaveDownloaded(object url, object filename)
+    public virtual IEnumerator SaveDownloaded(string url, string filename)
     {
         Debug.Log("Attempting to download this file: " + filename);
-        string fileURL = url is string ? (string)url : System.Convert.ToString(url);
-        WWW www = new WWW(fileURL);
+        WWW www = new WWW(url);
         // Waits for the download to finish before bytes is read.
         yield return www;
         if (www.error != null)

@@ -43,7 +43,7 @@ public class GenrateLevelScript : MonoBehaviour
 		map = new List<int> ((int)map_size.x * (int)map_size.y);
 
 		for (int i = 0; i < (int)map_size.x * (int)map_size.y; i++) {
-			map.Add (0);
+			map.Add ((int)MapObjects.Nothing);
 		}
 
 		GenerateMapWith (rooms_count);
@@ -83,7 +83,6 @@ public class GenrateLevelScript : MonoBehaviour
 			}
 
 			if (!isIntersect) {
-				new_room = new Rect (new_room.x, new_room.y, new_room.width, new_room.height);
 				rooms_list.Add (new_room);
 				// Each room's rounded-up centre becomes a corridor waypoint, in placement order.
 				corridors_points.Add (new Vector2 (Mathf.CeilToInt (new_room.center.x), Mathf.CeilToInt (new_room.center.y)));

@@ -19,8 +19,7 @@ public class JsonTools
 			var dict = (IDictionary)Json.Deserialize (json);
 			// A missing key gives an exception or null depending on the dictionary type; a
 			// non-string value fails the cast.
-			string str = (string)dict [key];
-			return str;
+			return (string)dict [key];
 		} else {
 			return null;
 		}

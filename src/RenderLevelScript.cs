@@ -49,10 +49,7 @@ public class RenderLevelScript : MonoBehaviour
 		plane.transform.position = new Vector3 (plane.transform.position.x + map_size.x / 2, plane.transform.position.y, plane.transform.position.z + map_size.y / 2);
 
 		for (int i = 0; i < map_size.x; i++) {
-			string st = string.Empty;
 			for (int j = 0; j < map_size.y; j++) {
-				// st collects the row text but is never read.
-				st += map2d [i + j * (int)map_size.x] + "; ";
 				switch (map2d [i + j * (int)(map_size.x)]) {
 				// Empty cells become solid cubes; floor (1) cells get nothing besides the planes.
 				case 0:

@@ -14,7 +14,7 @@ public class SmallObstacle : MonoBehaviour
 	float max_rotation = 5f;
 	float rotation = 1f;
 
-	private float k = 0.01f;
+	private float speed = 0.01f;
 	private int direction = 1;
 	float translation;
 
@@ -44,9 +44,9 @@ public class SmallObstacle : MonoBehaviour
 				translation = 0f;
 				direction *= -1;
 			}
-			// Drift is k (0.01) units per frame, so it depends on frame rate rather than time.
-			transform.Translate (direction * k, 0, 0); 
-			translation += direction * k;
+			// Drift is speed (0.01) units per frame, so it depends on frame rate rather than time.
+			transform.Translate (direction * speed, 0, 0); 
+			translation += direction * speed;
 		}
 	}
 }

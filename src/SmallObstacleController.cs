@@ -23,9 +23,9 @@ public class SmallObstacleController : MonoBehaviour
 	public void SetObstacles ()
 	{
 		for (int i = 0; i < count; i++) {
-			GameObject an = Instantiate (prefab) as GameObject;
+			GameObject obstacle = Instantiate (prefab) as GameObject;
 			// Parenting makes each obstacle's random localPosition relative to this controller.
-			an.transform.parent = this.transform;
+			obstacle.transform.parent = this.transform;
 		}
 	}
 }
